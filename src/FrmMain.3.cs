@@ -181,7 +181,7 @@ namespace GsEditor
                         ArrayList array = intel.getlist(arrays[arrays.Length - 1], mode);
                         if (array != null)
                         {
-                            this.SendMessage(this.richTextBox1.Handle, this.WM_SETREDRAW, 0, System.IntPtr.Zero);
+                            SendMessage(this.richTextBox1.Handle, WM_SETREDRAW, 0, System.IntPtr.Zero);
                             // This selects the partial word just before the caret so that the
                             // chosen suggestion replaces it.
                             this.richTextBox1.Select(index - arrays[arrays.Length - 1].Length, arrays[arrays.Length - 1].Length);
@@ -194,7 +194,7 @@ namespace GsEditor
                             }
                             catch { }
                             this.richTextBox1.SelectedText = texts;
-                            this.SendMessage(this.richTextBox1.Handle, this.WM_SETREDRAW, 1, System.IntPtr.Zero);
+                            SendMessage(this.richTextBox1.Handle, WM_SETREDRAW, 1, System.IntPtr.Zero);
                             cancellistbox();
                             e.Handled = true;
                         }
@@ -312,7 +312,7 @@ namespace GsEditor
             ArrayList array = intel.getlist(arrays[arrays.Length - 1], mode);
             if (array != null)
             {
-                this.SendMessage(this.richTextBox1.Handle, this.WM_SETREDRAW, 0, System.IntPtr.Zero);
+                SendMessage(this.richTextBox1.Handle, WM_SETREDRAW, 0, System.IntPtr.Zero);
                 this.richTextBox1.Select(index - arrays[arrays.Length - 1].Length, arrays[arrays.Length - 1].Length);
                 string text = this.richTextBox1.SelectedText;
                 try
@@ -321,7 +321,7 @@ namespace GsEditor
                 }
                 catch { }
                 this.richTextBox1.SelectedText = text;
-                this.SendMessage(this.richTextBox1.Handle, this.WM_SETREDRAW, 1, System.IntPtr.Zero);
+                SendMessage(this.richTextBox1.Handle, WM_SETREDRAW, 1, System.IntPtr.Zero);
             }
             Control[] lb = rt.Controls.Find("mylb", false);
             if (lb.Length > 0)

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace GsEditor
+{
+    // Placeholder until its issue writes this dialog.
+    public class editctl : Form
+    {
+
+    }
+}
