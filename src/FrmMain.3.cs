@@ -91,7 +91,8 @@ namespace GsEditor
             int startindex = 0;
             // The match is case-insensitive, and each search resumes after the previous match so
             // highlights never overlap. For example, "aa" in "aaaa" is found at 0 and at 2.
-            while ((startindex = rtb.Text.IndexOf(keyword, startindex, StringComparison.CurrentCultureIgnoreCase)) != -1)
+            // An empty keyword would be found at the same index forever.
+            while (keyword != "" && (startindex = rtb.Text.IndexOf(keyword, startindex, StringComparison.CurrentCultureIgnoreCase)) != -1)
             {
                 rtb.Select(startindex, keyword.Length);
                 startindex = startindex + keyword.Length;
@@ -407,12 +408,14 @@ namespace GsEditor
 
         private void 反搜ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // search() rewrites ser_out, which drops its selection, so the word is taken first.
+            string keyword = ser_out.SelectedText.Trim();
             if (ser_out.SelectionLength != 0)
             {
-                this.search(ser_out.SelectedText.Trim());
-                searchhlight(ser_out, ser_out.SelectedText.Trim());
+                this.search(keyword);
+                searchhlight(ser_out, keyword);
             }
-            textBox1.Text = ser_out.SelectedText.Trim();
+            textBox1.Text = keyword;
         }
         //打开查找窗口
         private void 查找ToolStripMenuItem_Click(object sender, EventArgs e)
