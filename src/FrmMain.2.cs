@@ -432,7 +432,17 @@ namespace GsEditor
         #region 处理toolStrip2中各个快捷按钮的代码
         private void toolStrip2_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-
+            // Only the style and alignment buttons are handled here; the others have Click handlers.
+            ToolStripButton btn = e.ClickedItem as ToolStripButton;
+            if (btn == btnItalic || btn == btnUnderline || btn == btnStrikeout)
+            {
+                btn.Checked = !btn.Checked;
+                ChangeFontStyle(btn == btnItalic ? FontStyle.Italic : btn == btnUnderline ? FontStyle.Underline : FontStyle.Strikeout, btn.Checked);
+            }
+            else if (btn == btnAlignLeft || btn == btnAlignCenter || btn == btnAlignRight)
+            {
+                richTextBox1.SelectionAlignment = btn == btnAlignLeft ? HorizontalAlignment.Left : btn == btnAlignCenter ? HorizontalAlignment.Center : HorizontalAlignment.Right;
+            }
         }
         #endregion
 

@@ -156,9 +156,10 @@ namespace GsEditor
                 cantips = true;
                 SendMessage(richTextBox1.Handle, WM_SETREDRAW, 1, System.IntPtr.Zero);
                 richTextBox1.Refresh();
-                // Marking the key handled stops the box from adding a second line break of its
-                // own.
+                // Marking the key handled, and its key press suppressed (Mono inserts the break on
+                // the key press), stops the box from adding a second line break of its own.
                 e.Handled = true;
+                e.SuppressKeyPress = true;
             }
                 // This part runs for every key, including Enter after the indent code above, but
                 // only while the suggestion list "mylb" exists.
@@ -683,12 +684,8 @@ namespace GsEditor
         //加粗部分
         private void btnBold_Click(object sender, EventArgs e)
         {
-            if (btnBold.Checked)
-            {
-                btnBold.Checked = !btnBold.Checked;
-                ChangeFontStyle(FontStyle.Bold, btnBold.Checked);
-            }
             btnBold.Checked = !btnBold.Checked;
+            ChangeFontStyle(FontStyle.Bold, btnBold.Checked);
         }
         //设置字体颜色
         private void btnFontColor_Click_1(object sender, EventArgs e)
@@ -1039,7 +1036,7 @@ namespace GsEditor
             canauto = false;
             string nextrow = "\r\n";
             string ctltex = "";
-            IniFiles iniFiles = new IniFiles(AppDomain.CurrentDomain.BaseDirectory + "Data\\GE.ini");
+            IniFiles iniFiles = new IniFiles(AppDomain.CurrentDomain.BaseDirectory + "Data\\Ge.ini");
 
             ctltex = iniFiles.ReadString("Ctl", indent, "");
             string temp = ctltex;

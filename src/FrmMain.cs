@@ -483,6 +483,7 @@ namespace GsEditor {
         /// 菜单保存功能
         /// </summary>
          private void mnuSave_Click(object sender, EventArgs e) {
+             clicksave();
          }
      
         /// <summary>
@@ -518,10 +519,11 @@ namespace GsEditor {
                         FileStream FromFileStream = new FileStream(dlg.FileName, FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                         // Filter index 3 is the "Unicode文档" entry of the filter string; indexes 1
                         // and 2 are both read as plain text, so reordering the filter entries
-                        // changes the encoding used.
+                        // changes the encoding used. UTF-16 is read with a StreamReader, since
+                        // Mono's LoadFile parses UnicodePlainText as RTF.
                         if (dlg.FilterIndex == 3) {
                            
-                            richTextBox1.LoadFile(FromFileStream, RichTextBoxStreamType.UnicodePlainText);
+                            richTextBox1.Text = new StreamReader(FromFileStream, System.Text.Encoding.Unicode).ReadToEnd();
                            richTextBox1.Font = ft;
                             
                         }
