@@ -977,7 +977,8 @@ namespace GsEditor
             sw.Close();
             // The path is quoted so a base directory containing spaces stays a single argument to
             // run.
-            string arg = " -lc \"run " + AppDomain.CurrentDomain.BaseDirectory + "Data\\temp.gs\"";
+            // GrADS is native and opens only the platform's own separator, so the path is built with it.
+            string arg = " -lc \"run " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "temp.gs") + "\"";
             IniFiles iniFiles = new IniFiles(AppDomain.CurrentDomain.BaseDirectory + "Data\\Ge.ini");
             string pa = iniFiles.ReadString("GradsPath", "GradsPath", "");
             try
