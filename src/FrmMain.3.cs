@@ -903,13 +903,13 @@ namespace GsEditor
             // With fewer than two categories there is nowhere to move the article to.
             if (arrCategories.Count <= 1)
             {
-                toolStripComboBox1.Items.Add("类别太少");
-                toolStripComboBox1.Enabled = false;
+                toolStripComboBox2.Items.Add("类别太少");
+                toolStripComboBox2.Enabled = false;
                 return;
             }
             else
             {
-                this.toolStripComboBox1.Enabled = true;
+                this.toolStripComboBox2.Enabled = true;
                 foreach (string name in arrCategories)
                 {
                     // The current category is left out, since moving an article there would do
