@@ -757,6 +757,7 @@ namespace GsEditor
                     case 2://随时
                         if (canhlight == false)
                         {
+                            ishligthon = false;
                             return;
                         }
                         int rl = rtbx.GetFirstCharIndexOfCurrentLine();

@@ -140,6 +140,11 @@ namespace GsEditor
                 return;
             }
             int bad = write(file, textBox2.Text);
+            if (bad < 0)
+            {
+                MessageBox.Show("文件中没有站点资料，未生成任何文件！");
+                return;
+            }
             if (bad > 0)
             {
                 MessageBox.Show("第" + bad + "行不是“站号 经度 纬度 观测值”四列，未生成任何文件！");
@@ -211,7 +216,8 @@ namespace GsEditor
 
         // Reads the station file (station number, lon, lat, value a line; blank lines skipped) and
         // writes file.dat, file.ctl and file.gs beside it. Returns the number of the first line that
-        // isn't those four fields, with nothing written, or 0 once written.
+        // isn't those four fields, or -1 for a file with no station, with nothing written; 0 once written.
+        // The ctl and gs are in the system's encoding, without the byte-order mark GrADS can't read.
         public int write(string file, string title)
         {
             string[] lines = File.ReadAllLines(file);
@@ -228,6 +234,10 @@ namespace GsEditor
                     return i + 1;
                 }
                 stns.Add(f);
+            }
+            if (stns.Count == 0)
+            {
+                return -1;
             }
             float lonmin = float.MaxValue, lonmax = float.MinValue, latmin = float.MaxValue, latmax = float.MinValue;
             int dig = 0;
@@ -252,16 +262,16 @@ namespace GsEditor
                 header(bw, "", 0f, 0f, 0, 0);
             }
             string name = Path.GetFileName(file);
-            File.WriteAllText(file + ".ctl", "dset ^" + name + ".dat\r\ndtype station\r\nstnmap ^" + name + ".map\r\n"
-                + "title station data\r\nundef -9999.0\r\ntdef 1 linear 00z01jan2000 1dy\r\nvars 1\r\nval 0 99 observed value\r\nendvars\r\n", Encoding.ASCII);
+            File.WriteAllBytes(file + ".ctl", Encoding.Default.GetBytes("dset ^" + name + ".dat\r\ndtype station\r\nstnmap ^" + name + ".map\r\n"
+                + "title station data\r\nundef -9999.0\r\ntdef 1 linear 00z01jan2000 1dy\r\nvars 1\r\nval 0 99 observed value\r\nendvars\r\n"));
             // One degree around the stations keeps those on the edge inside the map.
-            File.WriteAllText(file + ".gs", "'open " + slash(file) + ".ctl'\r\n"
+            File.WriteAllBytes(file + ".gs", Encoding.Default.GetBytes("'open " + slash(file) + ".ctl'\r\n"
                 + "'set lon " + str(lonmin - 1) + " " + str(lonmax + 1) + "'\r\n"
                 + "'set lat " + str(latmin - 1) + " " + str(latmax + 1) + "'\r\n"
                 + "'set dignum " + dig + "'\r\n"
                 + "'d val'\r\n"
                 + "'draw title " + title + "'\r\n"
-                + "'printim " + slash(file) + ".png'\r\n", Encoding.ASCII);
+                + "'printim " + slash(file) + ".png'\r\n"));
             return 0;
         }
     }

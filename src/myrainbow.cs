@@ -93,6 +93,8 @@ namespace GsEditor
 			numericUpDown1.Location = new Point(50, 430);
 			numericUpDown1.Name = "numericUpDown1";
 			numericUpDown1.Size = new Size(80, 21);
+			// Numbers below 20 are GrADS's built-in colours.
+			numericUpDown1.Minimum = 20;
 			numericUpDown1.Maximum = 9999;
 			numericUpDown1.Value = 20;
 			// 
@@ -306,6 +308,12 @@ namespace GsEditor
 			if (newname == "" || newname == node.Text) return;
 			if (node.Parent == null)
 			{
+				// Categories compare without case, as the rainbow table does; renaming onto another one would merge them.
+				if (!newname.Equals(node.Text, StringComparison.OrdinalIgnoreCase) && treeView1.Nodes.ContainsKey(newname))
+				{
+					MessageBox.Show("已有同名的类别！", "我的彩虹色");
+					return;
+				}
 				rs.UpdaterainbowCategory(node.Text, newname);
 			}
 			else

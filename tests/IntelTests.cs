@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,6 +33,24 @@ namespace GsEditor.Tests
             Assert.Null(new Intel().getlist("zzz", "any"));
             Assert.Null(new Intel().getlist(" ", "any"));
             Assert.Null(new Intel().getlist("'", "any"));
+        }
+
+        [Fact]
+        public void SuggestionsShowAndAreTakenWithHighlightingOff()
+        {
+            FrmMain frm = TestSupport.Start();
+            try {
+                typeof(FrmMain).GetField("canhlight", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(frm, false);
+                RichTextBox box = TestSupport.Field<RichTextBox>(frm, "richTextBox1");
+                box.SelectedText = "disp";
+                Control[] list = box.Controls.Find("mylb", false);
+                Assert.Equal("display", ((ListBox)Assert.Single(list)).Items[0]);
+                TestSupport.Call(frm, "lb_DoubleClick", list[0], System.EventArgs.Empty);
+                Assert.Equal("display", box.Text);
+            }
+            finally {
+                frm.Dispose();
+            }
         }
 
         [Fact]

@@ -51,8 +51,8 @@ namespace GsEditor.Tests
         public static string TempFile(string name, string text)
         {
             string dir = Path.Combine(Path.GetTempPath(), "gsedit-tests");
-            Directory.CreateDirectory(dir);
             string path = Path.Combine(dir, name);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, text);
             return path;
         }
