@@ -159,8 +159,13 @@ namespace GsEditor
       cmd.Parameters.AddWithValue("@newcategory", newcategory);
       cmd.Parameters.AddWithValue("@oldcategory", oldcategory);
       cmd.Parameters.AddWithValue("@title", title);
-      cmd.ExecuteNonQuery();
-      conn.Close();
+      try {
+        cmd.ExecuteNonQuery();
+      }
+      finally {
+        cmd.Dispose();
+        conn.Close();
+      }
     }
 
 

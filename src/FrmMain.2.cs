@@ -466,7 +466,6 @@ namespace GsEditor
             // The selection is copied into rtbTemp, where it starts at offset 0. That is why start
             // is 0 in the loop.
             rtbTemp.Rtf = richTextBox1.SelectedRtf;
-            MessageBox.Show(rtbTemp.Rtf.ToString());
             // Each char is changed on its own, so it keeps its own size and style while only the
             // family changes.
             for (int i = 0; i < selLength; ++i)
@@ -748,6 +747,7 @@ namespace GsEditor
                         }
                         richTempA.SelectAll();
                         rtbx.SelectedRtf = richTempA.SelectedRtf;
+                        richTempA.Dispose();
                         SendMessage(rtbx.Handle, WM_SETREDRAW, 1, System.IntPtr.Zero);
                         rtbx.SelectionStart = selectionstart;
                         rtbx.Refresh();

@@ -520,8 +520,9 @@ namespace GsEditor
                     }
                     else
                     {
+                        // A cancelled or failed save-as leaves the text unsaved, which cancels too.
                         saveas();
-                        return false;
+                        return this.isRichTextBoxChanged;
                     }
                 }
                 else if (result == DialogResult.No)
@@ -617,8 +618,9 @@ namespace GsEditor
         //创建文章部分
         public void creatdbartical()
         {
-            // save() prompts for unsaved changes before the new article dialog is shown.
-            save();
+            // save() prompts for unsaved changes before the new article dialog is shown; Cancel
+            // stops here.
+            if (save()) return;
             FrmNew frmNew = new FrmNew("New", currentCategory, null);
             frmNew.Closed += new EventHandler(frmNew_Closed);
             frmNew.ShowDialog();
@@ -629,7 +631,7 @@ namespace GsEditor
         //新建文本文件
         public void createtxt()
         {
-            save(); //调用可以提示是否保存
+            if (save()) return; //调用可以提示是否保存
             this.richTextBox1.Text = "";
             this.Text = "新建文本文件";
             this.isRichTextBoxChanged = false;

@@ -133,7 +133,8 @@ namespace GsEditor
             int len = richTextBox1.SelectionLength;
             int start = richTextBox1.SelectionStart;
             int linestr = richTextBox1.GetLineFromCharIndex(start);
-            int lineend = richTextBox1.GetLineFromCharIndex(start + len - 1);
+            // With no selection the end is the caret's own line, not the one before it.
+            int lineend = richTextBox1.GetLineFromCharIndex(start + Math.Max(len - 1, 0));
             {
 
 
@@ -147,8 +148,9 @@ namespace GsEditor
 
                 richTextBox1.Select(richTextBox1.GetFirstCharIndexFromLine(linestr), templen - 1);
                 string myTemp = richTextBox1.SelectedText;
-                // This removes every "*" and "#" in the selected lines, not only the leading ones.
-                rtbTemp.Text = myTemp.Replace("*", "").Replace("#", "");
+                // Only the "*" or "#" that starts each selected line is removed; those inside the
+                // code stay.
+                rtbTemp.Text = System.Text.RegularExpressions.Regex.Replace(myTemp, @"^([ \t]*)[*#]", "$1", System.Text.RegularExpressions.RegexOptions.Multiline);
               
                 hlight(1,rtbTemp);
                
@@ -177,7 +179,7 @@ namespace GsEditor
         private void 自动修饰ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Dropping "\r" first means splitting on "\n" leaves no stray carriage returns, and
-            // every line, including the last, is written back ending in "\n".
+            // the lines are joined back with "\n", so the text keeps its number of lines.
             string myText = richTextBox1.Text.Replace("\r", "");
             string[] arr = myText.Split('\n');
 
@@ -196,27 +198,28 @@ namespace GsEditor
                 sa = sa + " ";
 
             }
-            myText = arr[0] + "\n";
+            myText = sa + arr[0] + "\n";
 
 
             //对中间各行处理
             for (int j = 1; j < arr.Length; j++)
             {
-                i = arr[j - 1].Length - (arr[j - 1].TrimStart()).Length;
                 arr[j] = arr[j].Trim();
 
 
-                // The four-space step is added when the preceding line contains "if", "else" or
-                // "while" anywhere, unless this line contains "endif" or "endwhile". For example,
+                // The four-space step is added when the preceding line starts with "if", "else" or
+                // "while", unless this line starts with "endif" or "endwhile". For example,
                 // "if x" followed by "y" gives "    y" on top of the carried indent.
-                if (arr[j - 1].Contains("if") || arr[j - 1].Contains("else") || arr[j - 1].Contains("while"))
+                if (System.Text.RegularExpressions.Regex.IsMatch(arr[j - 1], @"^\s*(if|else|while)\b"))
                 {
-                    if (!arr[j].Contains("endif") && !arr[j].Contains("endwhile"))
+                    if (!System.Text.RegularExpressions.Regex.IsMatch(arr[j], @"^(endif|endwhile)\b"))
                     {
                         arr[j] = "    " + arr[j];
                     }
                 }
                 arr[j] = sa + arr[j];
+                // The next line carries this line's indent.
+                i = arr[j].Length - (arr[j].TrimStart()).Length;
 
                 sa = "";
                 for (int k = 0; k < i; k++)
@@ -225,7 +228,7 @@ namespace GsEditor
 
                 }
 
-                myText = myText + arr[j]+"\n";
+                myText = myText + arr[j] + (j < arr.Length - 1 ? "\n" : "");
 
 
                 

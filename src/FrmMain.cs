@@ -289,10 +289,9 @@ namespace GsEditor {
             }
             //判断是空格补全的情况不是直接补全还是选择性补全
             string xx = ini.ReadString("AutoCpl", "Tips", "");
-            // Empty or non-numeric Tips values fall back to 1, which shows the suggestion list
-            // instead of completing directly; the pattern also accepts a lone sign such as "+",
-            // which Convert.ToInt32 would reject.
-            if (xx.Trim() == "" || !System.Text.RegularExpressions.Regex.IsMatch(xx, @"^[+-]?\d*$")) {
+            // Empty or non-numeric Tips values, a lone sign such as "+" among them, fall back to 1,
+            // which shows the suggestion list instead of completing directly.
+            if (xx.Trim() == "" || !System.Text.RegularExpressions.Regex.IsMatch(xx, @"^[+-]?\d+$")) {
                 tips_num = 1;
                 }
           
@@ -502,7 +501,7 @@ namespace GsEditor {
         /// </summary>
         /// <returns></returns>
         public bool insertdata() {
-            save(); //保存修改后的上个
+            if (save()) return false; //保存修改后的上个
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Filter = "Grads文档(*.ctl;*.gs)|*.ctl;*.gs|普通TXT文档(*.txt)|*.txt|Unicode文档(*.txt)|*.txt";
             dlg.Title = "选择要导入的文档-GsEdit";
@@ -515,8 +514,9 @@ namespace GsEditor {
                     nowpath = dlg.FileName;//表示有文件打开，导出会有更新
                     this.Text = nowpath;
                     string type = Path.GetExtension(dlg.FileName);
+                    FileStream FromFileStream = null;
                     try {
-                        FileStream FromFileStream = new FileStream(dlg.FileName, FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+                        FromFileStream = new FileStream(dlg.FileName, FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
                         // Filter index 3 is the "Unicode文档" entry of the filter string; indexes 1
                         // and 2 are both read as plain text, so reordering the filter entries
                         // changes the encoding used. UTF-16 is read with a StreamReader, since
@@ -543,6 +543,7 @@ namespace GsEditor {
                         return true;
                     }
                     catch {
+                        if (FromFileStream != null) FromFileStream.Close();
                         MessageBox.Show("文件格式异常，无法导入！", "gsedit", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
@@ -593,7 +594,8 @@ namespace GsEditor {
                         btnRefresh.PerformClick();//刷新列出后选的位置。
                         return true;
                         }
-                    catch {
+                    catch (Exception ex) {
+                        MessageBox.Show("批量导入出错：" + ex.Message, "gsedit", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return false;
                     }
                 }

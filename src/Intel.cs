@@ -65,7 +65,7 @@ namespace GsEditor
 
             SQLiteDataReader re;
             // Only this first reader is guarded. The message assumes a failure here comes from a
-            // badly encoded import, and the connection is left open on this return.
+            // badly encoded import, and the connection is closed on this return.
             try
             {
                 re = command.ExecuteReader();
@@ -73,6 +73,7 @@ namespace GsEditor
             catch
             {
                 MessageBox.Show("文件内容可能不是ascii编码,请尝试在导入时选择Unicode编码！");
+                conn.Close();
                 return null;
             }
             if (re.HasRows) //如果匹配项中有完全匹配的字符串的话
@@ -239,8 +240,9 @@ namespace GsEditor
                         + "条时出现了错误该行列数为："+ sArray.Length 
                         + "如果这个列数小于3，请检查该行是不是被人为输入了回车或者TAB键，如果大于等于3为正确，\r\n该行文本为" + tempstr
                         +"\r\n有问题请与作者联系，QQ：10000001";
-                    // The reader and file stream stay open on this path as well as after a normal
+                    // The reader and file stream are closed on this path as well as after a normal
                     // finish.
+                    sr.Close();
                     conn.Close();
                     return;
                 }
@@ -256,6 +258,7 @@ namespace GsEditor
                 command.Parameters.AddWithValue("@key", sArray[2].ToString());
                 command.ExecuteNonQuery();  //执行插入操作
             }
+            sr.Close();
             conn.Close();
             MessageBox.Show("导入完成！共导入" + (iline-1).ToString() + "条记录！");
         }

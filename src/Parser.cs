@@ -49,16 +49,19 @@ namespace GsEditor
 			}
 
 			//Judge whether the file exist,if not write the default one.
+			//The grads keywords are the only default, so a missing file of another language reads them.
 			if(!File.Exists(fileName))
 			{
 				Utils ut = new Utils();
 				ut.WriteGradsToDisk();
+				fileName = AppDomain.CurrentDomain.BaseDirectory + "grads.xml";
 			}
 			StreamReader sr = new StreamReader(fileName);
 			xd = new System.Xml.XmlDocument();
 			// With no resolver, external DTDs and entities are not fetched while loading.
 			xd.XmlResolver = null;
 			xd.Load(sr);
+			sr.Close();
 			XmlElement word = xd.DocumentElement;
 			XmlNodeList xnl = word.SelectNodes("/definition/word");
 			// al and atype stay index-aligned: the word at position i has its type at position i.

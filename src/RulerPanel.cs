@@ -13,8 +13,8 @@ namespace GsEditor
             Graphics g = e.Graphics;
             
             int startcX, startcY;
-            startcX = e.ClipRectangle.Height; //标尺高度
-            startcY = e.ClipRectangle.Width; //标尺宽度
+            startcX = this.ClientSize.Height; //标尺高度
+            startcY = this.ClientSize.Width; //标尺宽度
             int startMarking = 5; //刻度外边离窗口左边或顶部距离
 
             Font f = new Font("微软雅黑", 8, FontStyle.Regular);//文字字体
@@ -23,7 +23,7 @@ namespace GsEditor
             // Ticks sit every 5 pixels, offset 5 from the left, stopping before the right edge.
             for (int i = 0; i < (startcY - 5); i += 5)
             {//5为刻度间距
-                Pen m = new Pen(new SolidBrush(Color.Black));
+                Pen m = new Pen(Color.Black);
                 
                 int markHeight = startMarking;//刻度的长度分表为10,5,8三种
                 // di counts ticks, so the label shows the tick index, not pixels: at i = 250, di =
@@ -43,7 +43,10 @@ namespace GsEditor
                 //开始画刻度
                 m.Width = 1.0F;//刻度线宽度
                 g.DrawLine(m, i + startMarking, startcX, i + startMarking, startcX - markHeight);
+                m.Dispose();
             }
+            f.Dispose();
+            b.Dispose();
 
             g.Flush();
             base.OnPaint(e);

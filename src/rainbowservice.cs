@@ -343,6 +343,8 @@ namespace GsEditor
                 catch
                 { 
                     MessageBox.Show("数据库执行失败！");
+                    cnn.Close();
+                    return false;
                 }
 
                 cnn.Close();

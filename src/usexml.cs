@@ -269,6 +269,12 @@ namespace GsEditor
                 this.keycolor = System.Drawing.Color.FromName(colorstr);
                 colorstr = ini.ReadString("ColorSet", "SCR", "");
                 this.scrcolor = System.Drawing.Color.FromName(colorstr);
+                // FromName does not throw for a misspelt or empty name: it gives an unknown,
+                // transparent colour, which is refused here so that the warning below shows.
+                if (!cmdcolor.IsKnownColor || !keycolor.IsKnownColor || !scrcolor.IsKnownColor)
+                {
+                    throw new FormatException();
+                }
             }
             catch
             {

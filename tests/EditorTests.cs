@@ -33,6 +33,11 @@ namespace GsEditor.Tests
                 box.Select(0, 3);
                 Assert.False(box.SelectionFont.Bold);
                 Assert.False(bold.Checked);
+                // A new family over several chars is applied with no dialog on the way.
+                box.Select(0, 3);
+                Assert.Equal(0, TestSupport.Answer(() => TestSupport.Call(frm, "ChangeFont", "Serif")));
+                box.Select(1, 1);
+                Assert.Equal(new Font("Serif", 9).Name, box.SelectionFont.Name);
                 box.Select(4, 3);
                 // Mono's PerformClick raises no ItemClicked, so the toolbar's handler is called as a click would.
                 Click(frm, "btnItalic");
@@ -98,6 +103,83 @@ namespace GsEditor.Tests
             finally {
                 frm.Dispose();
             }
+        }
+
+        [Fact]
+        public void CancelAtTheSavePromptKeepsTheText()
+        {
+            FrmMain frm = TestSupport.Start();
+            try {
+                RichTextBox box = Box(frm);
+                box.Text = "keep me";
+                Assert.Equal(1, TestSupport.Answer(() => TestSupport.Call(frm, "createtxt"), DialogResult.Cancel));
+                Assert.Equal("keep me", box.Text);
+                // Cancel at the prompt opens no new-article dialog after it.
+                Assert.Equal(1, TestSupport.Answer(() => TestSupport.Call(frm, "creatdbartical"), DialogResult.Cancel));
+                Assert.True(TestSupport.Field<bool>(frm, "isRichTextBoxChanged"));
+                // Yes to saving, then cancelling the save-as dialog, keeps the window open.
+                FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                Assert.Equal(2, TestSupport.Answer(() => TestSupport.Call(frm, "FrmMain_FormClosing", frm, closing), DialogResult.Yes, DialogResult.Cancel));
+                Assert.True(closing.Cancel);
+                Assert.Equal("keep me", box.Text);
+            }
+            finally {
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void UncommentTakesOnlyTheLeadingMarkOfTheCaretOrSelectedLines()
+        {
+            FrmMain frm = TestSupport.Start();
+            try {
+                RichTextBox box = Box(frm);
+                box.Text = "*'d 2*t'\n#say 'a#b'\n  *x = 1";
+                box.Select(box.Text.IndexOf("#say"), 0);
+                TestSupport.Call(frm, "取消注释ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "*'d 2*t'", "say 'a#b'", "  *x = 1" }, box.Lines);
+                box.SelectAll();
+                TestSupport.Call(frm, "取消注释ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "'d 2*t'", "say 'a#b'", "  x = 1" }, box.Lines);
+            }
+            finally {
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void AutoFormatCarriesTheLineAboveAndIndentsAfterIf()
+        {
+            FrmMain frm = TestSupport.Start();
+            try {
+                RichTextBox box = Box(frm);
+                box.Text = "  'open m.ctl'\nif (a = 1)\nx = 2\ny = 3\nendif\n'printim a.gif'\nsay 'done'\n";
+                TestSupport.Call(frm, "自动修饰ToolStripMenuItem_Click", null, EventArgs.Empty);
+                string formatted = box.Text;
+                Assert.Equal(new[] { "  'open m.ctl'", "  if (a = 1)", "      x = 2", "      y = 3" }, box.Lines.Take(4));
+                // Neither an endif line nor a word holding "if" opens a block.
+                Assert.Equal(new[] { "      endif", "      'printim a.gif'", "      say 'done'" }, box.Lines.Skip(4).Take(3));
+                // A second run changes nothing, not even the line count.
+                TestSupport.Call(frm, "自动修饰ToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal(formatted, box.Text);
+            }
+            finally {
+                frm.Dispose();
+            }
+        }
+
+        [Fact]
+        public void RulerDrawsItsTicksAlongTheBottomOnAPartialRepaint()
+        {
+            RulerPanel ruler = new RulerPanel { Size = new Size(300, 18) };
+            using (Bitmap bmp = new Bitmap(300, 18))
+            using (Graphics g = Graphics.FromImage(bmp)) {
+                g.Clear(Color.White);
+                TestSupport.Call(ruler, "OnPaint", new PaintEventArgs(g, new Rectangle(0, 0, 40, 9)));
+                // The long tick at 100 pixels runs up from the bottom edge.
+                Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(105, 16).ToArgb());
+            }
+            ruler.Dispose();
         }
 
         [Fact]

@@ -110,6 +110,10 @@ namespace GsEditor.Tests
             Assert.Equal("key", parser.IsKeyWord("While", "grads脚本"));
             Assert.Equal("scr", parser.IsKeyWord("sublin", "grads脚本"));
             Assert.Equal("", parser.IsKeyWord("displays", "grads脚本"));
+            // No fortran keyword file ships: its language reads the default grads one.
+            parser = new Parser();
+            parser.loadkeywrd("fortran");
+            Assert.Equal("cmd", parser.IsKeyWord("display", "fortran"));
         }
     }
 }

@@ -46,6 +46,13 @@ namespace GsEditor.Tests
                 finally {
                     frm.Dispose();
                 }
+                // A lone sign for Tips falls back to the list; a misspelt colour name is warned of.
+                IniFiles ini = new IniFiles(Ini);
+                ini.WriteString("AutoCpl", "Tips", "+");
+                ini.WriteString("ColorSet", "KEY", "Bleu");
+                Assert.Equal(1, TestSupport.Answer(() => frm = TestSupport.Start()));
+                Assert.Equal(1, TestSupport.Field<int>(frm, "tips_num"));
+                frm.Dispose();
             }
             finally {
                 File.WriteAllBytes(Ini, shipped);

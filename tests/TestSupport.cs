@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -55,6 +56,33 @@ namespace GsEditor.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllText(path, text);
             return path;
+        }
+
+        /// <summary>
+        /// Runs action, answering each modal dialog that opens meanwhile with the next of answers
+        /// (Cancel once they run out), and returns how many opened.
+        /// </summary>
+        public static int Answer(Action action, params DialogResult[] answers)
+        {
+            List<Form> answered = new List<Form>();
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate {
+                foreach (Form form in Application.OpenForms) {
+                    if (form.Modal && !answered.Contains(form)) {
+                        form.DialogResult = answered.Count < answers.Length ? answers[answered.Count] : DialogResult.Cancel;
+                        answered.Add(form);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            try {
+                action();
+            }
+            finally {
+                timer.Dispose();
+            }
+            return answered.Count;
         }
 
         /// <summary>Shows the main window as Program.Main does and returns it after its Load.</summary>
