@@ -1165,8 +1165,8 @@ namespace GsEditor
             // the program.
             if (openpath.Trim() == "")
             {
-                _160 hb = new _160();
-                hb.ShowDialog();
+                FrmStationData frmStationData = new FrmStationData();
+                frmStationData.ShowDialog();
             }
             else
             {

@@ -17,7 +17,7 @@ namespace GsEditor.Tests
                 File.Delete(empty + ext);
                 File.Delete(good + ext);
             }
-            using (_160 page = new _160()) {
+            using (FrmStationData page = new FrmStationData()) {
                 Assert.Equal(2, page.write(bad, "t"));
                 Assert.False(File.Exists(bad + ".dat") || File.Exists(bad + ".ctl") || File.Exists(bad + ".gs"));
                 Assert.Equal(-1, page.write(empty, "t"));

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace GsEditor
 {
     //站点观测资料出图页面：站点文本文件 -> GrADS站点资料、ctl、gs，再由GrADS画成PNG
-    public class _160 : Form
+    public class FrmStationData : Form
     {
         Label label1;
         TextBox textBox1;
@@ -86,7 +86,7 @@ namespace GsEditor
             button2.Text = "生成";
             button2.Click += new EventHandler(button2_Click);
             // 
-            // _160
+            // FrmStationData
             // 
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
@@ -100,14 +100,14 @@ namespace GsEditor
             this.Controls.Add(button2);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = false;
-            this.Name = "_160";
+            this.Name = "FrmStationData";
             StartPosition = FormStartPosition.CenterParent;
             this.Text = "站资料处理";
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
-        public _160()
+        public FrmStationData()
         {
             InitializeComponent();
         }
