@@ -34,14 +34,13 @@ namespace GsEditor
             }
             // A null result means the query returned nothing usable. A non-null result with zero
             // rows is caught later by the empty-text check.
-            DataSet dtcount = new DataSet();
             Intel inl = new Intel();
-            dtcount = inl.intelsearch(scom);
-            if (dtcount != null)
+            DataSet result = inl.intelsearch(scom);
+            if (result != null)
             {
                 label1.Text = "为您找到如下结果：";
                 int i = 1;
-                foreach (DataRow dr in dtcount.Tables[0].Rows)
+                foreach (DataRow dr in result.Tables[0].Rows)
                 {
                     // Descriptions are stored as '|' separated pieces, and each piece is shown on
                     // its own indented line. For example, "a|b" becomes "  a\n  b\n".
@@ -860,8 +859,8 @@ namespace GsEditor
         
         private void 生成智能库未开放ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Intel str = new Intel();
-            str.createintel(richTextBox1);
+            Intel intel = new Intel();
+            intel.createintel(richTextBox1);
         }
         //打开系统设置窗口
         private void 系统设置ToolStripMenuItem_Click(object sender, EventArgs e)

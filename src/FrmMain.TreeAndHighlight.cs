@@ -451,7 +451,7 @@ namespace GsEditor
         {
             // SelectionStart and SelectionLength are saved so that the same range can be
             // reselected after the selected RTF is replaced.
-            int length = richTextBox1.SelectionStart;
+            int selStart = richTextBox1.SelectionStart;
             int selLength = richTextBox1.SelectionLength;
             int start = 0;
 
@@ -476,12 +476,12 @@ namespace GsEditor
             rtbTemp.Select(start, selLength);
             // The reformatted RTF replaces the original selection in one step.
             richTextBox1.SelectedRtf = rtbTemp.SelectedRtf;
-            richTextBox1.Select(length, selLength);
+            richTextBox1.Select(selStart, selLength);
         }
 
         private void ChangeFontSize(float fontSize)
         {
-            int length = richTextBox1.SelectionStart;
+            int selStart = richTextBox1.SelectionStart;
             int selLength = richTextBox1.SelectionLength;
             int start = 0;
 
@@ -500,12 +500,12 @@ namespace GsEditor
             }
             rtbTemp.Select(start, selLength);
             richTextBox1.SelectedRtf = rtbTemp.SelectedRtf;
-            richTextBox1.Select(length, selLength);
+            richTextBox1.Select(selStart, selLength);
         }
 
         private void ChangeFontStyle(FontStyle style, bool add)
         {
-            int length = richTextBox1.SelectionStart;
+            int selStart = richTextBox1.SelectionStart;
             int selLength = richTextBox1.SelectionLength;
             int start = 0;
 
@@ -539,7 +539,7 @@ namespace GsEditor
             }
             rtbTemp.Select(start, selLength);
             richTextBox1.SelectedRtf = rtbTemp.SelectedRtf;
-            richTextBox1.Select(length, selLength);
+            richTextBox1.Select(selStart, selLength);
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace GsEditor
         /// <param name="newColor">the new color to set</param>
         private void ChangeSelectionBackColor(Color newColor)
         {
-            int length = richTextBox1.SelectionStart;
+            int selStart = richTextBox1.SelectionStart;
             int selLength = richTextBox1.SelectionLength;
             int start = 0;
 
@@ -567,7 +567,7 @@ namespace GsEditor
             }
             rtbTemp.Select(start, selLength);
             richTextBox1.SelectedRtf = rtbTemp.SelectedRtf;
-            richTextBox1.Select(length, selLength);
+            richTextBox1.Select(selStart, selLength);
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace GsEditor
         /// </summary>
         private void ChangeFontColor(Color newColor)
         {
-            int length = richTextBox1.SelectionStart;
+            int selStart = richTextBox1.SelectionStart;
             int selLength = richTextBox1.SelectionLength;
             int start = 0;
 
@@ -594,7 +594,7 @@ namespace GsEditor
             }
             rtbTemp.Select(start, selLength);
             richTextBox1.SelectedRtf = rtbTemp.SelectedRtf;
-            richTextBox1.Select(length, selLength);
+            richTextBox1.Select(selStart, selLength);
         }
         #endregion
 
@@ -679,16 +679,16 @@ namespace GsEditor
                                 // Each separator is one char, so a token's earliest start is the
                                 // sum of the earlier tokens' lengths plus i. For "set a=b", token
                                 // "b" (i = 2) gets 3 + 1 + 2 = 6, its real index.
-                                int num4 = 0;
+                                int tokenStart = 0;
                                 for (int j = 0; j < i; j++)
                                 {
-                                    num4 += strArrayA[j].Length;
+                                    tokenStart += strArrayA[j].Length;
                                 }
-                                num4 += i;
+                                tokenStart += i;
                                 // The search starts at that earliest start rather than at 0, so a
                                 // repeated word is coloured where it appears, not at its first
                                 // occurrence.
-                                int index = contentA.IndexOf(strArrayA[i], num4);
+                                int index = contentA.IndexOf(strArrayA[i], tokenStart);
                                 Color cl;
                                 switch (sa)
                                 {
@@ -813,15 +813,15 @@ namespace GsEditor
                             string sb = parser.IsKeyWord(strArrayB[i],toolStripComboBox1.Text.Trim());
                             if (sb.Trim() != "")
                             {
-                                int num4 = 0;
+                                int tokenStart = 0;
                                 for (int j = 0; j < i; j++)
                                 {
-                                    num4 += strArrayB[j].Length;
+                                    tokenStart += strArrayB[j].Length;
                                 }
-                                num4 += i;
+                                tokenStart += i;
                                 // IndexOf runs against nowline, so rl is added back to get an
                                 // index into the whole box.
-                                int index = nowline.IndexOf(strArrayB[i], num4);
+                                int index = nowline.IndexOf(strArrayB[i], tokenStart);
                                 Color cl;
                                 switch (sb)
                                 {

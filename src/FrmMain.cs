@@ -288,15 +288,15 @@ namespace GsEditor {
                     break;
             }
             //判断是空格补全的情况不是直接补全还是选择性补全
-            string xx = ini.ReadString("AutoCpl", "Tips", "");
+            string tips = ini.ReadString("AutoCpl", "Tips", "");
             // Empty or non-numeric Tips values, a lone sign such as "+" among them, fall back to 1,
             // which shows the suggestion list instead of completing directly.
-            if (xx.Trim() == "" || !System.Text.RegularExpressions.Regex.IsMatch(xx, @"^[+-]?\d+$")) {
+            if (tips.Trim() == "" || !System.Text.RegularExpressions.Regex.IsMatch(tips, @"^[+-]?\d+$")) {
                 tips_num = 1;
                 }
           
             else {
-                tips_num = Convert.ToInt32(xx);
+                tips_num = Convert.ToInt32(tips);
             }
             //补全模式
             mode = ini.ReadString("AutoCpl", "Mode", "");

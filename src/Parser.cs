@@ -62,8 +62,8 @@ namespace GsEditor
 			xd.XmlResolver = null;
 			xd.Load(sr);
 			sr.Close();
-			XmlElement word = xd.DocumentElement;
-			XmlNodeList xnl = word.SelectNodes("/definition/word");
+			XmlElement root = xd.DocumentElement;
+			XmlNodeList xnl = root.SelectNodes("/definition/word");
 			// al and atype stay index-aligned: the word at position i has its type at position i.
 			for(int i = 0;i < xnl.Count;i ++)
 			{
@@ -72,7 +72,7 @@ namespace GsEditor
 			}
 			// Only the root's caseSensitive attribute is read; bool.Parse accepts "true" or
 			// "false" in any case and throws on anything else or when the attribute is absent.
-			caseSensitive = bool.Parse(word.Attributes["caseSensitive"].Value);
+			caseSensitive = bool.Parse(root.Attributes["caseSensitive"].Value);
 		}
 	}
 }

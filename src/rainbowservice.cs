@@ -430,11 +430,11 @@ namespace GsEditor
             SQLiteConnection cnn = new SQLiteConnection("Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "Data\\rgb;Password=DB_PASSWORD_PLACEHOLDER");
            
             SQLiteCommand cmd = new SQLiteCommand(sqlstr, cnn);
-            SQLiteDataAdapter oada = new SQLiteDataAdapter();
-            oada.SelectCommand = cmd;//设定适配的sql语句
+            SQLiteDataAdapter adapter = new SQLiteDataAdapter();
+            adapter.SelectCommand = cmd;//设定适配的sql语句
             DataSet ds = new DataSet();
             // Fill opens and closes the connection by itself, so no explicit Open is needed.
-            oada.Fill(ds, "rgb");//将查询数据存储到内存
+            adapter.Fill(ds, "rgb");//将查询数据存储到内存
             cnn.Close();
             return ds;
         }

@@ -97,7 +97,7 @@ namespace GsEditor
         /// </summary>
         public bool updatehl(string keytype, string valtype, string newval)
         {
-           bool iferror=false;  //定义错误判断
+           bool issaved=false;  //定义保存是否成功
            if (!File.Exists(AppDomain.CurrentDomain.BaseDirectory+"\\value.xml"))
            {
                //若value.xml文件不存在则调用创建配置文件函数
@@ -120,12 +120,12 @@ namespace GsEditor
                 node.InnerText = newval.Trim();
                 //保存文件
                 objxmldoc.Save(settingfile);
-                iferror = true;
-                return iferror;
+                issaved = true;
+                return issaved;
             }
             catch //有错说明不成功，返回false
             {                
-                return iferror;
+                return issaved;
             }
 
         }
