@@ -67,7 +67,6 @@ namespace GsEditor
         private void 复制rtfToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Clipboard.Clear();
-            Stream stream = new MemoryStream();
             Clipboard.SetData(DataFormats.Rtf, richTextBox1.SelectedRtf);
             
             

@@ -116,7 +116,7 @@ namespace GsEditor
                     return;
                 }
                 int row = this.richTextBox1.GetLineFromCharIndex(i);//得到当前行
-                string rowtext = this.richTextBox1.Lines[row].ToString();//当前行的文本内容
+                string rowtext = this.richTextBox1.Lines[row];//当前行的文本内容
                 // The indent is the count of leading whitespace characters. A tab counts as one
                 // and is rewritten as one space in the new line.
                 int indent = (rowtext.Length - rowtext.TrimStart(null).Length);//当前行的缩进数
@@ -218,7 +218,7 @@ namespace GsEditor
                     // inserting anything.
                     if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.ShiftKey)
                     {
-                        ((ListBox)lb[0]).Dispose();
+                        lb[0].Dispose();
                         this.richTextBox1.Refresh();
                         e.Handled = true;
                     }
@@ -245,7 +245,7 @@ namespace GsEditor
             Control[] lb = rt.Controls.Find("mylb", false);//同一个名称，只会出现一个控件
             if (lb.Length > 0)
             {
-                ((ListBox)lb[0]).Dispose();
+                lb[0].Dispose();
             }
 
         }
@@ -279,7 +279,7 @@ namespace GsEditor
                 cantips = false;
                 if (lb.Length > 0)
                 {
-                    ((ListBox)lb[0]).Dispose();
+                    lb[0].Dispose();
                     this.richTextBox1.Refresh();
                 }
             }
@@ -288,7 +288,7 @@ namespace GsEditor
                 cantips = true;
             }
             //连续按两个空格键自动高亮代码
-            if (e.KeyCode == Keys.Space && prekey == 32)
+            if (e.KeyCode == Keys.Space && prekey == (int)Keys.Space)
                 ishligthon = true;
             else
                 ishligthon = false;
@@ -327,7 +327,7 @@ namespace GsEditor
             Control[] lb = rt.Controls.Find("mylb", false);
             if (lb.Length > 0)
             {
-                ((ListBox)lb[0]).Dispose();
+                lb[0].Dispose();
             }
         }
 
@@ -879,7 +879,7 @@ namespace GsEditor
             Control[] lb = richTextBox1.Controls.Find("mylb", false);//同一个名称，只会出现一个控件
             if (lb.Length > 0)
             {
-                ((ListBox)lb[0]).Dispose();
+                lb[0].Dispose();
             }
         }
 
@@ -899,8 +899,7 @@ namespace GsEditor
         {
             // 快速访问工具栏转储选项单击事件
             this.toolStripComboBox2.Items.Clear();
-            List<string> arrCategories = new List<string>();
-            arrCategories = articleService.GetCategories();
+            List<string> arrCategories = articleService.GetCategories();
             // With fewer than two categories there is nowhere to move the article to.
             if (arrCategories.Count <= 1)
             {
@@ -1035,7 +1034,7 @@ namespace GsEditor
         }
         //添加menu的子项的插入ctl部分
         //读取ge.ini文件中的内容获取相应类别的ctl
-        public void addctl(string indent)
+        public void addctl(string ctlname)
         {
             // canauto is off while the template is appended and is restored afterwards.
             canauto = false;
@@ -1043,12 +1042,11 @@ namespace GsEditor
             string ctltex = "";
             IniFiles iniFiles = new IniFiles(AppDomain.CurrentDomain.BaseDirectory + "Data\\Ge.ini");
 
-            ctltex = iniFiles.ReadString("Ctl", indent, "");
-            string temp = ctltex;
+            ctltex = iniFiles.ReadString("Ctl", ctlname, "");
             // A template is stored in the INI as one comma-separated value, and each piece becomes
             // its own line. For example, "a,b" becomes "a\r\nb\r\n". A missing key gives one empty
             // line.
-            string[] arr = temp.Split(',');
+            string[] arr = ctltex.Split(',');
             ctltex = "";
             foreach (string str in arr)
             {

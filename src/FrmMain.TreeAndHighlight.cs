@@ -314,7 +314,6 @@ namespace GsEditor
             {
                 // The menu is attached only when the click lands on a node. The save-as item is
                 // enabled only for article nodes.
-                treeView1.ContextMenuStrip = contextMenuStrip1;  
                 this.treeView1.ContextMenuStrip = this.contextMenuStrip1;
                 if (node.Parent != null)//此时node是子节点
                 {
@@ -1035,7 +1034,7 @@ namespace GsEditor
             double h = bitmap.Height;
             // The new height keeps the aspect ratio and is truncated. For example, 1000x400 at
             // width 553 gives 553/1000*400 = 221.2, which becomes 221.
-            int hh = (int)(((double)(width)) / w * h);
+            int hh = (int)(width / w * h);
             return new Bitmap(bitmap, width, hh);
         }
         private System.Drawing.Bitmap ZoomInFitHeight(System.Drawing.Bitmap bitmap, int height)
@@ -1044,7 +1043,7 @@ namespace GsEditor
             double h = bitmap.Height;
             // The new width keeps the aspect ratio and is truncated. For example, 400x1000 at
             // height 782 gives 782/1000*400 = 312.8, which becomes 312.
-            int ww = (int)(((double)(height)) / h * w);
+            int ww = (int)(height / h * w);
             return new Bitmap(bitmap, ww, height);
         }
         #endregion

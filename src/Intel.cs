@@ -229,9 +229,9 @@ namespace GsEditor
                     // A short line throws, which stops the import with the earlier rows already
                     // stored.
                     rtb.Text = rtb.Text + "当前导入第" + iline.ToString() + "条，内容：" + tempstr + "\r\n"
-                        + "第一列内容：" + sArray[0].ToString() + "\r\n"
-                        + "第二列内容：" + sArray[1].ToString() + "\r\n"
-                        + "第三列内容：" + sArray[2].ToString() + "\r\n";
+                        + "第一列内容：" + sArray[0] + "\r\n"
+                        + "第二列内容：" + sArray[1] + "\r\n"
+                        + "第三列内容：" + sArray[2] + "\r\n";
                 }
                 catch
                 {
@@ -253,9 +253,9 @@ namespace GsEditor
                 // The command object is reused for every row, so the parameters are cleared first
                 // to stop earlier values from piling up.
                 command.Parameters.Clear();
-                command.Parameters.AddWithValue("@cmd", sArray[0].ToString());
-                command.Parameters.AddWithValue("@desc", sArray[1].ToString());
-                command.Parameters.AddWithValue("@key", sArray[2].ToString());
+                command.Parameters.AddWithValue("@cmd", sArray[0]);
+                command.Parameters.AddWithValue("@desc", sArray[1]);
+                command.Parameters.AddWithValue("@key", sArray[2]);
                 command.ExecuteNonQuery();  //执行插入操作
             }
             sr.Close();

@@ -173,7 +173,6 @@ namespace GsEditor
         public bool  readxml()
         {
             /*该函数有异常抛出*/
-            System.Drawing.FontConverter fontcvt = new System.Drawing.FontConverter();
 
             // A missing file is rebuilt with the defaults before it is read, so a first run reads
             // Brown and Blue with Arial.
@@ -226,14 +225,12 @@ namespace GsEditor
         {
             //有异常抛出
             System.Drawing.FontConverter fontcvt = new System.Drawing.FontConverter();
-            System.Drawing.Font font = (System.Drawing.Font)fontcvt.ConvertFromString(str.Trim());
-            return font;
+            return (System.Drawing.Font)fontcvt.ConvertFromString(str.Trim());
         }
         public string font2str(System.Drawing.Font font)
         {
             System.Drawing.FontConverter fontcvt = new System.Drawing.FontConverter();
-            string fonttostr = fontcvt.ConvertToString(font);
-            return fonttostr;
+            return fontcvt.ConvertToString(font);
         }
 
         /// <summary>
@@ -243,17 +240,13 @@ namespace GsEditor
         public System.Drawing.Color str2color(string str)
         {
             //有异常抛出
-            System.Drawing.Color color = new System.Drawing.Color();
             System.Drawing.ColorConverter colorcvt = new System.Drawing.ColorConverter();
-            color = (System.Drawing.Color)colorcvt.ConvertFromString(str.Trim());
-            return color;
+            return (System.Drawing.Color)colorcvt.ConvertFromString(str.Trim());
         }
         public string color2str(System.Drawing.Color color)
         {
-            string colortostr;
             System.Drawing.ColorConverter colorcvt = new System.Drawing.ColorConverter();
-            colortostr = colorcvt .ConvertToString(color);
-            return colortostr;
+            return colorcvt.ConvertToString(color);
         }
 
         //如果当前配置是存在ini文件的话，调用该方法读取颜色配置文件
