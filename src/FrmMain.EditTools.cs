@@ -184,7 +184,7 @@ namespace GsEditor
 
 
             int i = 0;
-            string sa = "";
+            string indent = "";
             // A text of fewer than two lines is left unchanged.
             if (arr.Length < 2) return;
 
@@ -194,10 +194,10 @@ namespace GsEditor
             arr[0] = arr[0].Trim();
             for (int j = 0; j < i; j++)
             {
-                sa = sa + " ";
+                indent = indent + " ";
 
             }
-            myText = sa + arr[0] + "\n";
+            myText = indent + arr[0] + "\n";
 
 
             //对中间各行处理
@@ -216,14 +216,14 @@ namespace GsEditor
                         arr[j] = "    " + arr[j];
                     }
                 }
-                arr[j] = sa + arr[j];
+                arr[j] = indent + arr[j];
                 // The next line carries this line's indent.
                 i = arr[j].Length - (arr[j].TrimStart()).Length;
 
-                sa = "";
+                indent = "";
                 for (int k = 0; k < i; k++)
                 {
-                    sa = sa + " ";
+                    indent = indent + " ";
 
                 }
 

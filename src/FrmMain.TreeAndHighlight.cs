@@ -672,8 +672,8 @@ namespace GsEditor
                         string[] strArrayA = contentA.Split(new char[] { ' ', '\'', '\n', '=', '(', ')', ',', ';', '%', '\t' });
                         for (int i = 0; i < strArrayA.Length; i++)
                         {
-                            string sa = parser.IsKeyWord(strArrayA[i],toolStripComboBox1.Text.Trim());
-                            if (sa.Trim() != "")
+                            string wordtype = parser.IsKeyWord(strArrayA[i],toolStripComboBox1.Text.Trim());
+                            if (wordtype.Trim() != "")
                             {
                                 // Each separator is one char, so a token's earliest start is the
                                 // sum of the earlier tokens' lengths plus i. For "set a=b", token
@@ -689,7 +689,7 @@ namespace GsEditor
                                 // occurrence.
                                 int index = contentA.IndexOf(strArrayA[i], tokenStart);
                                 Color cl;
-                                switch (sa)
+                                switch (wordtype)
                                 {
                                     case "cmd":
                                         cl = cmdcolor;
@@ -809,8 +809,8 @@ namespace GsEditor
                         string[] strArrayB = nowline.Split(new char[] { ' ', '\'', '\n', '=', '(', ')', ',', ';', '%', '\t' });
                         for (int i = 0; i < strArrayB.Length; i++)
                         {
-                            string sb = parser.IsKeyWord(strArrayB[i],toolStripComboBox1.Text.Trim());
-                            if (sb.Trim() != "")
+                            string wordtype = parser.IsKeyWord(strArrayB[i],toolStripComboBox1.Text.Trim());
+                            if (wordtype.Trim() != "")
                             {
                                 int tokenStart = 0;
                                 for (int j = 0; j < i; j++)
@@ -822,7 +822,7 @@ namespace GsEditor
                                 // index into the whole box.
                                 int index = nowline.IndexOf(strArrayB[i], tokenStart);
                                 Color cl;
-                                switch (sb)
+                                switch (wordtype)
                                 {
                                     case "cmd":
                                         cl = cmdcolor;
